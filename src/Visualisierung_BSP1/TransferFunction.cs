@@ -6,6 +6,8 @@ using System.Windows.Forms;
 
 namespace Visualisierung_BSP1
 {
+    public delegate void TFchangedEventHandler(object sender, EventArgs e);
+
     /// <summary>
     /// Editor control that maps normalized histogram positions in [0,1] to colors and opacities;
     /// one color picker list and two alternative alpha picker sets, switched by

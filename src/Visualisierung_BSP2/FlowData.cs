@@ -43,7 +43,8 @@ namespace Visualisierung_BSP2
 		}
 
 		/// <summary>
-		/// Derives "&lt;base&gt;.gri" and "&lt;base&gt;.00000.dat" from any extension, reads the
+		/// Derives "&lt;base&gt;.gri" and "&lt;base&gt;.00000.dat" from any extension (the data
+		/// file's ".00000.dat" included), reads the
 		/// geometry, then splits the interleaved float data into channels. Returns false only when
 		/// the geometry read fails; I/O and parse errors throw.
 		/// </summary>
@@ -60,6 +61,8 @@ namespace Visualisierung_BSP2
 			{
 				filename = filename.Substring(0, extIndex);
 			}
+			if (filename.EndsWith(".00000"))
+				filename = filename.Substring(0, filename.Length - 6);
 			filenameGrid = filename + ".gri";
 			filenameData = filename + ".00000.dat";
 

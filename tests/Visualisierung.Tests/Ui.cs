@@ -1,0 +1,67 @@
+using System;
+using System.Drawing;
+using System.Threading;
+using System.Windows.Forms;
+using Visualisierung_BSP2;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Visualisierung.Tests
+{
+    /// <summary>
+    /// Drives MainWindow on the X display the tests run under and reads what it draws off the screen.
+    /// </summary>
+    static class Ui
+    {
+        public static MainWindow Open(string dataset)
+        {
+            MainWindow window = new MainWindow();
+            window.StartPosition = FormStartPosition.Manual;
+            window.Location = new Point(0, 0);
+            window.Show();
+            Pump();
+            window.openDataset(dataset);
+            Pump();
+            return window;
+        }
+
+        public static void Pump()
+        {
+            for (int i = 0; i < 10; i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        /// <summary>
+        /// The picture of the control as it stands on the screen, after it has drawn again.
+        /// </summary>
+        public static Bitmap Shot(Control control)
+        {
+            control.Refresh();
+            Pump();
+            Bitmap shot = new Bitmap(control.Width, control.Height);
+            using (Graphics g = Graphics.FromImage(shot))
+            {
+                g.CopyFromScreen(control.PointToScreen(Point.Empty), Point.Empty, control.Size);
+            }
+            return shot;
+        }
+
+        /// <summary>
+        /// The pixel at a fraction of the control's width and height.
+        /// </summary>
+        public static Color At(Bitmap shot, float fx, float fy)
+        {
+            return shot.GetPixel((int)(fx * (shot.Width - 1)), (int)(fy * (shot.Height - 1)));
+        }
+
+        public static void Near(Color expected, Color actual, int tolerance = 24)
+        {
+            Assert.True(Math.Abs(expected.R - actual.R) <= tolerance && Math.Abs(expected.G - actual.G) <= tolerance
+                && Math.Abs(expected.B - actual.B) <= tolerance, "expected " + expected + ", drawn " + actual);
+        }
+    }
+}
