@@ -871,8 +871,9 @@ namespace Visualisierung_BSP2
             int i = GetGridX(_point[0], _dsep);
             int j = GetGridY(_point[1], _dsep);
             // Points off the grid count as blocked, which is what stops evenly spaced lines at the
-            // border.
-            if (i < 0 || i >= _grid.GetLength(0))
+            // border. So does a NaN point (a step from a zero vector), whose cell index is not
+            // negative on every processor.
+            if (i < 0 || i >= _grid.GetLength(0) || float.IsNaN(_point[0]))
             {
                 return true;
             }

@@ -73,6 +73,19 @@ namespace Visualisierung_BSP2
             viewer.ShowMagnitude = magnitudeRadio.Checked;
             viewer.ShowScalar1 = scalar1Radio.Checked;
             viewer.ShowScalar2 = scalar2Radio.Checked;
+            viewer.ShowArrows = arrowsCheck.Checked;
+            viewer.ArrowResolution = (int)arrowResolution.Value;
+            viewer.ArrowSize = (int)arrowSize.Value;
+            viewer.ArrowColor = arrowColorButton.BackColor;
+            viewer.ShowLines = linesCheck.Checked;
+            viewer.LineCount = (int)lineCount.Value;
+            viewer.LineLength = (int)lineLength.Value;
+            viewer.LineDT = (float)lineStep.Value;
+            viewer.LineColor = lineColorButton.BackColor;
+            viewer.LineMethod = rungeKuttaRadio.Checked;
+            viewer.EvenlySpaced = evenlySpacedCheck.Checked;
+            viewer.Dsep = (float)dsep.Value;
+            viewer.Dtest = (float)dtest.Value;
         }
 
         private void viewer_OnLoadReady(object sender, EventArgs e)
@@ -125,11 +138,59 @@ namespace Visualisierung_BSP2
             magTF.Visible = magnitudeRadio.Checked;
             s1TF.Visible = scalar1Radio.Checked;
             s2TF.Visible = scalar2Radio.Checked;
+            arrowSetting_Changed(sender, e);
+        }
+
+        private void arrowSetting_Changed(object sender, EventArgs e)
+        {
             if (viewer != null)
             {
                 applyViewerSettings();
                 viewer.Invalidate();
             }
+        }
+
+        /// <summary>
+        /// The streamlines are traced again with the new settings.
+        /// </summary>
+        private void lineSetting_Changed(object sender, EventArgs e)
+        {
+            if (viewer != null)
+            {
+                applyViewerSettings();
+                viewer.CreateStreamlines();
+                viewer.Invalidate();
+            }
+        }
+
+        private void arrowColorButton_Click(object sender, EventArgs e)
+        {
+            if (chooseColor(arrowColorButton))
+            {
+                arrowSetting_Changed(sender, e);
+            }
+        }
+
+        private void lineColorButton_Click(object sender, EventArgs e)
+        {
+            if (chooseColor(lineColorButton))
+            {
+                lineSetting_Changed(sender, e);
+            }
+        }
+
+        /// <summary>
+        /// Lets the user pick the colour that the button shows.
+        /// </summary>
+        private bool chooseColor(Button button)
+        {
+            colorDialog.Color = button.BackColor;
+            if (colorDialog.ShowDialog() != DialogResult.OK)
+            {
+                return false;
+            }
+            button.BackColor = colorDialog.Color;
+            return true;
         }
 
         private void zoomInButton_Click(object sender, EventArgs e)

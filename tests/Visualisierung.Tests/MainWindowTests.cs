@@ -51,5 +51,47 @@ namespace Visualisierung.Tests
                 Ui.Near(Color.Red, shot.GetPixel(shot.Width - 40, 115), 60);
             }
         }
+    
+        [Fact]
+        public void ArrowsAppearOverTheFieldAndGrowWithTheirSize()
+        {
+            Color green = Color.FromArgb(0, 255, 0);
+            using (MainWindow window = Ui.Open(Dataset.WriteRamp()))
+            {
+                Assert.Equal(0, Ui.Count(Ui.Shot(window.viewer), green)[0]);
+                window.arrowsCheck.Checked = true;
+                int small = Ui.Count(Ui.Shot(window.viewer), green)[0];
+                window.arrowSize.Value = 40;
+                int large = Ui.Count(Ui.Shot(window.viewer), green)[0];
+                Assert.True(small > 100 && large > 2 * small, small + " then " + large);
+            }
+        }
+
+        /// <summary>
+        /// The flow runs along +x, so every kind of streamline is drawn as horizontal lines.
+        /// </summary>
+        [Fact]
+        public void StreamlinesFollowTheFlow()
+        {
+            float[] axis = { 0, 1, 2, 3, 4, 5, 6 };
+            Color green = Color.FromArgb(0, 255, 0);
+            using (MainWindow window = Ui.Open(Dataset.Write(axis, axis, (x, y) => new float[] { 1 + y / 4, 0, 0, x, y, 0, 0 })))
+            {
+                window.noneRadio.Checked = true;
+                window.lineStep.Value = 0.2m;
+                void drawsHorizontalLines(string mode)
+                {
+                    Bitmap shot = Ui.Shot(window.viewer);
+                    int[] count = Ui.Count(shot, green);
+                    Assert.True(count[1] > shot.Width / 2 && count[2] < shot.Height / 10, mode + ": " + string.Join(", ", count));
+                }
+                window.linesCheck.Checked = true;
+                drawsHorizontalLines("Euler");
+                window.rungeKuttaRadio.Checked = true;
+                drawsHorizontalLines("Runge-Kutta");
+                window.evenlySpacedCheck.Checked = true;
+                drawsHorizontalLines("evenly spaced");
+            }
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using Visualisierung_BSP2;
@@ -56,6 +57,29 @@ namespace Visualisierung.Tests
         public static Color At(Bitmap shot, float fx, float fy)
         {
             return shot.GetPixel((int)(fx * (shot.Width - 1)), (int)(fy * (shot.Height - 1)));
+        }
+
+        /// <summary>
+        /// How many pixels of the colour the picture holds: in all, in its fullest row and in its
+        /// fullest column.
+        /// </summary>
+        public static int[] Count(Bitmap shot, Color color)
+        {
+            int[] rows = new int[shot.Height];
+            int[] columns = new int[shot.Width];
+            int all = 0;
+            for (int y = 0; y < shot.Height; y++)
+                for (int x = 0; x < shot.Width; x++)
+                {
+                    Color c = shot.GetPixel(x, y);
+                    if (Math.Abs(c.R - color.R) + Math.Abs(c.G - color.G) + Math.Abs(c.B - color.B) < 60)
+                    {
+                        all++;
+                        rows[y]++;
+                        columns[x]++;
+                    }
+                }
+            return new[] { all, rows.Max(), columns.Max() };
         }
 
         public static void Near(Color expected, Color actual, int tolerance = 24)
