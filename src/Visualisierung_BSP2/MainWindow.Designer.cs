@@ -32,6 +32,10 @@ namespace Visualisierung_BSP2
             this.openButton = new System.Windows.Forms.ToolStripButton();
             this.zoomInButton = new System.Windows.Forms.ToolStripButton();
             this.zoomOutButton = new System.Windows.Forms.ToolStripButton();
+            this.saveTransferButton = new System.Windows.Forms.ToolStripButton();
+            this.loadTransferButton = new System.Windows.Forms.ToolStripButton();
+            this.screenshotButton = new System.Windows.Forms.ToolStripButton();
+            this.fullscreenButton = new System.Windows.Forms.ToolStripButton();
             this.sidePanel = new System.Windows.Forms.Panel();
             this.channelGroup = new System.Windows.Forms.GroupBox();
             this.magnitudeRadio = new System.Windows.Forms.RadioButton();
@@ -66,6 +70,9 @@ namespace Visualisierung_BSP2
             this.dtest = new System.Windows.Forms.NumericUpDown();
             this.viewPanel = new System.Windows.Forms.Panel();
             this.colorDialog = new System.Windows.Forms.ColorDialog();
+            this.saveTransferDialog = new System.Windows.Forms.SaveFileDialog();
+            this.loadTransferDialog = new System.Windows.Forms.OpenFileDialog();
+            this.screenshotDialog = new System.Windows.Forms.SaveFileDialog();
             this.openFileDialog = new System.Windows.Forms.OpenFileDialog();
             this.toolStrip.SuspendLayout();
             this.sidePanel.SuspendLayout();
@@ -85,8 +92,12 @@ namespace Visualisierung_BSP2
             // 
             this.toolStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.openButton,
+            this.saveTransferButton,
+            this.loadTransferButton,
+            this.screenshotButton,
             this.zoomInButton,
-            this.zoomOutButton});
+            this.zoomOutButton,
+            this.fullscreenButton});
             this.toolStrip.Location = new System.Drawing.Point(0, 0);
             this.toolStrip.Name = "toolStrip";
             this.toolStrip.Size = new System.Drawing.Size(1000, 25);
@@ -98,6 +109,27 @@ namespace Visualisierung_BSP2
             this.openButton.Name = "openButton";
             this.openButton.Text = "Open";
             this.openButton.Click += new System.EventHandler(this.openButton_Click);
+            // 
+            // saveTransferButton
+            // 
+            this.saveTransferButton.Image = global::Visualisierung_BSP2.Properties.Resources.save_transfer;
+            this.saveTransferButton.Name = "saveTransferButton";
+            this.saveTransferButton.Text = "Save transfer function";
+            this.saveTransferButton.Click += new System.EventHandler(this.saveTransferButton_Click);
+            // 
+            // loadTransferButton
+            // 
+            this.loadTransferButton.Image = global::Visualisierung_BSP2.Properties.Resources.load_transfer;
+            this.loadTransferButton.Name = "loadTransferButton";
+            this.loadTransferButton.Text = "Load transfer function";
+            this.loadTransferButton.Click += new System.EventHandler(this.loadTransferButton_Click);
+            // 
+            // screenshotButton
+            // 
+            this.screenshotButton.Image = global::Visualisierung_BSP2.Properties.Resources.screenshot;
+            this.screenshotButton.Name = "screenshotButton";
+            this.screenshotButton.Text = "Screenshot";
+            this.screenshotButton.Click += new System.EventHandler(this.screenshotButton_Click);
             // 
             // zoomInButton
             // 
@@ -112,6 +144,13 @@ namespace Visualisierung_BSP2
             this.zoomOutButton.Name = "zoomOutButton";
             this.zoomOutButton.Text = "Zoom out";
             this.zoomOutButton.Click += new System.EventHandler(this.zoomOutButton_Click);
+            // 
+            // fullscreenButton
+            // 
+            this.fullscreenButton.Image = global::Visualisierung_BSP2.Properties.Resources.fullscreen;
+            this.fullscreenButton.Name = "fullscreenButton";
+            this.fullscreenButton.Text = "Fullscreen";
+            this.fullscreenButton.Click += new System.EventHandler(this.fullscreenButton_Click);
             // 
             // sidePanel
             // 
@@ -462,6 +501,18 @@ namespace Visualisierung_BSP2
             // 
             this.openFileDialog.Filter = "Flow dataset (*.gri;*.dat)|*.gri;*.dat";
             // 
+            // saveTransferDialog
+            // 
+            this.saveTransferDialog.Filter = "Transfer function (*.tf)|*.tf";
+            // 
+            // loadTransferDialog
+            // 
+            this.loadTransferDialog.Filter = "Transfer function (*.tf)|*.tf";
+            // 
+            // screenshotDialog
+            // 
+            this.screenshotDialog.Filter = "PNG image (*.png)|*.png";
+            // 
             // MainWindow
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
@@ -496,6 +547,10 @@ namespace Visualisierung_BSP2
         private System.Windows.Forms.ToolStripButton openButton;
         private System.Windows.Forms.ToolStripButton zoomInButton;
         private System.Windows.Forms.ToolStripButton zoomOutButton;
+        private System.Windows.Forms.ToolStripButton saveTransferButton;
+        private System.Windows.Forms.ToolStripButton loadTransferButton;
+        private System.Windows.Forms.ToolStripButton screenshotButton;
+        internal System.Windows.Forms.ToolStripButton fullscreenButton;
         private System.Windows.Forms.Panel sidePanel;
         private System.Windows.Forms.GroupBox channelGroup;
         internal System.Windows.Forms.RadioButton magnitudeRadio;
@@ -530,6 +585,9 @@ namespace Visualisierung_BSP2
         internal System.Windows.Forms.NumericUpDown dtest;
         private System.Windows.Forms.Panel viewPanel;
         private System.Windows.Forms.ColorDialog colorDialog;
+        private System.Windows.Forms.SaveFileDialog saveTransferDialog;
+        private System.Windows.Forms.OpenFileDialog loadTransferDialog;
+        private System.Windows.Forms.SaveFileDialog screenshotDialog;
         private System.Windows.Forms.OpenFileDialog openFileDialog;
     }
 }

@@ -1,5 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
+using System.Drawing.Imaging;
+using System.Globalization;
+using System.IO;
 using System.Windows.Forms;
 using CSGL12;
 using Visualisierung_BSP1;
@@ -14,6 +18,8 @@ namespace Visualisierung_BSP2
     {
         internal FlowViewer viewer;
         private Point lastMousePosition;
+        private FormWindowState stateBeforeFullscreen;
+        private Rectangle boundsBeforeFullscreen;
 
         public MainWindow()
         {
@@ -226,6 +232,120 @@ namespace Visualisierung_BSP2
                 viewer.Translation = new Point(viewer.Translation.X + e.X - lastMousePosition.X, viewer.Translation.Y + e.Y - lastMousePosition.Y);
                 lastMousePosition = e.Location;
                 viewer.Invalidate();
+            }
+        }
+
+        /// <summary>
+        /// Without border over the whole screen, which needs no window manager (Maximized does
+        /// under X11); pressed again, the window comes back as it was.
+        /// </summary>
+        private void fullscreenButton_Click(object sender, EventArgs e)
+        {
+            if (FormBorderStyle == FormBorderStyle.None)
+            {
+                FormBorderStyle = FormBorderStyle.Sizable;
+                Bounds = boundsBeforeFullscreen;
+                WindowState = stateBeforeFullscreen;
+                fullscreenButton.Image = Properties.Resources.fullscreen;
+            }
+            else
+            {
+                stateBeforeFullscreen = WindowState;
+                WindowState = FormWindowState.Normal;
+                boundsBeforeFullscreen = Bounds;
+                FormBorderStyle = FormBorderStyle.None;
+                Bounds = Screen.FromControl(this).Bounds;
+                fullscreenButton.Image = Properties.Resources.no_ful;
+            }
+        }
+
+        /// <summary>
+        /// The editor of the shown channel; none with channel None.
+        /// </summary>
+        private TransferFunction shownEditor()
+        {
+            if (magnitudeRadio.Checked)
+                return magTF;
+            if (scalar1Radio.Checked)
+                return s1TF;
+            if (scalar2Radio.Checked)
+                return s2TF;
+            return null;
+        }
+
+        private void saveTransferButton_Click(object sender, EventArgs e)
+        {
+            if (shownEditor() != null && saveTransferDialog.ShowDialog() == DialogResult.OK)
+            {
+                saveTransferFunction(saveTransferDialog.FileName);
+            }
+        }
+
+        private void loadTransferButton_Click(object sender, EventArgs e)
+        {
+            if (shownEditor() != null && loadTransferDialog.ShowDialog() == DialogResult.OK)
+            {
+                loadTransferFunction(loadTransferDialog.FileName);
+            }
+        }
+
+        /// <summary>
+        /// Writes the shown editor's colour markers, one a line: position, R, G and B.
+        /// </summary>
+        internal void saveTransferFunction(string filename)
+        {
+            List<string> lines = new List<string>();
+            foreach (TFcolor c in shownEditor().getColors())
+            {
+                lines.Add(string.Format(CultureInfo.InvariantCulture, "{0} {1} {2} {3}", c.HistPos, c.Color.R, c.Color.G, c.Color.B));
+            }
+            File.WriteAllLines(filename, lines);
+        }
+
+        /// <summary>
+        /// Reads colour markers as saveTransferFunction writes them into the shown editor; a line
+        /// that is not a marker leaves the editor as it was.
+        /// </summary>
+        internal void loadTransferFunction(string filename)
+        {
+            List<TFcolor> colors = new List<TFcolor>();
+            foreach (string line in File.ReadAllLines(filename))
+            {
+                string[] parts = line.Split(' ');
+                float position;
+                byte r = 0, g = 0, b = 0;
+                if (parts.Length != 4 || !float.TryParse(parts[0], NumberStyles.Float, CultureInfo.InvariantCulture, out position)
+                    || !byte.TryParse(parts[1], out r) || !byte.TryParse(parts[2], out g) || !byte.TryParse(parts[3], out b))
+                {
+                    MessageBox.Show("Not a colour marker of a transfer function: " + line);
+                    return;
+                }
+                colors.Add(new TFcolor(position, Color.FromArgb(r, g, b)));
+            }
+            shownEditor().setColors(colors.ToArray());
+        }
+
+        private void screenshotButton_Click(object sender, EventArgs e)
+        {
+            if (viewer != null && screenshotDialog.ShowDialog() == DialogResult.OK)
+            {
+                saveScreenshot(screenshotDialog.FileName);
+            }
+        }
+
+        /// <summary>
+        /// Saves the viewer's area as it stands on the screen, which holds the GL picture.
+        /// </summary>
+        internal void saveScreenshot(string filename)
+        {
+            viewer.Refresh();
+            using (Bitmap shot = new Bitmap(viewer.Width, viewer.Height))
+            {
+                using (Graphics g = Graphics.FromImage(shot))
+                {
+                    g.CopyFromScreen(viewer.PointToScreen(Point.Empty), Point.Empty, viewer.Size);
+                }
+                shot.Save(filename, ImageFormat.Png);
             }
         }
     }

@@ -27,6 +27,31 @@ namespace Visualisierung.Tests
             return window;
         }
 
+        /// <summary>
+        /// Runs the action and closes every message box it opens; returns how many there were.
+        /// </summary>
+        public static int ClosingMessageBoxes(Action action)
+        {
+            int closed = 0;
+            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+                    {
+                        if (form.GetType().Name.Contains("MessageBox"))
+                        {
+                            form.Close();
+                            closed++;
+                        }
+                    }
+                };
+                timer.Start();
+                action();
+            }
+            return closed;
+        }
+
         public static void Pump()
         {
             for (int i = 0; i < 10; i++)
