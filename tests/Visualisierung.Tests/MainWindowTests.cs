@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.IO;
 using Visualisierung_BSP2;
 using Xunit;
 
@@ -18,6 +19,19 @@ namespace Visualisierung.Tests
                 Bitmap shot = Ui.Shot(window.viewer);
                 Ui.Near(window.magTF.getColor4HistIndex(0.2f), Ui.At(shot, 0.2f, 0.5f));
                 Ui.Near(window.magTF.getColor4HistIndex(0.7f), Ui.At(shot, 0.7f, 0.5f));
+            }
+        }
+
+        [Fact]
+        public void AFileThatIsNoDatasetKeepsTheCurrentView()
+        {
+            string notADataset = Path.GetTempFileName();
+            File.WriteAllText(notADataset, "no flow here");
+            using (MainWindow window = Ui.Open(Dataset.WriteRamp()))
+            {
+                FlowViewer viewer = window.viewer;
+                Assert.Equal(1, Ui.ClosingMessageBoxes(() => window.openDataset(notADataset)));
+                Assert.Same(viewer, window.viewer);
             }
         }
 
