@@ -265,7 +265,7 @@ namespace Visualisierung_BSP2
             this.arrowsCheck.Size = new System.Drawing.Size(100, 20);
             this.arrowsCheck.TabIndex = 0;
             this.arrowsCheck.Text = "Arrows";
-            this.arrowsCheck.CheckedChanged += new System.EventHandler(this.arrowSetting_Changed);
+            this.arrowsCheck.CheckedChanged += new System.EventHandler(this.viewSetting_Changed);
             // 
             // arrowResolutionLabel
             // 
@@ -284,7 +284,7 @@ namespace Visualisierung_BSP2
             this.arrowResolution.Size = new System.Drawing.Size(60, 20);
             this.arrowResolution.TabIndex = 2;
             this.arrowResolution.Value = new decimal(new int[] {20, 0, 0, 0});
-            this.arrowResolution.ValueChanged += new System.EventHandler(this.arrowSetting_Changed);
+            this.arrowResolution.ValueChanged += new System.EventHandler(this.viewSetting_Changed);
             // 
             // arrowSizeLabel
             // 
@@ -303,7 +303,7 @@ namespace Visualisierung_BSP2
             this.arrowSize.Size = new System.Drawing.Size(60, 20);
             this.arrowSize.TabIndex = 4;
             this.arrowSize.Value = new decimal(new int[] {20, 0, 0, 0});
-            this.arrowSize.ValueChanged += new System.EventHandler(this.arrowSetting_Changed);
+            this.arrowSize.ValueChanged += new System.EventHandler(this.viewSetting_Changed);
             // 
             // arrowColorButton
             // 

@@ -144,10 +144,10 @@ namespace Visualisierung_BSP2
             magTF.Visible = magnitudeRadio.Checked;
             s1TF.Visible = scalar1Radio.Checked;
             s2TF.Visible = scalar2Radio.Checked;
-            arrowSetting_Changed(sender, e);
+            viewSetting_Changed(sender, e);
         }
 
-        private void arrowSetting_Changed(object sender, EventArgs e)
+        private void viewSetting_Changed(object sender, EventArgs e)
         {
             if (viewer != null)
             {
@@ -173,7 +173,7 @@ namespace Visualisierung_BSP2
         {
             if (chooseColor(arrowColorButton))
             {
-                arrowSetting_Changed(sender, e);
+                viewSetting_Changed(sender, e);
             }
         }
 
