@@ -133,9 +133,9 @@ namespace Visualisierung_BSP2
         /// <returns>Normalisierter Wert</returns>
         public float normalizeValue(float val)
         {
-            // Values outside [Min, Max] map outside [0, 1]. When Min equals Max, the division is
-            // 0/0.
-            return (val - minimum) / (maximum - minimum);
+            // Values outside [Min, Max] map outside [0, 1]. When Min equals Max, every value maps
+            // to 0.
+            return maximum == minimum ? 0.0f : (val - minimum) / (maximum - minimum);
         }
 
         public int[] getHistogram(int yClassCount)

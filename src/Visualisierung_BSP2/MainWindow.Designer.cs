@@ -545,8 +545,8 @@ namespace Visualisierung_BSP2
 
         private System.Windows.Forms.ToolStrip toolStrip;
         private System.Windows.Forms.ToolStripButton openButton;
-        private System.Windows.Forms.ToolStripButton zoomInButton;
-        private System.Windows.Forms.ToolStripButton zoomOutButton;
+        internal System.Windows.Forms.ToolStripButton zoomInButton;
+        internal System.Windows.Forms.ToolStripButton zoomOutButton;
         private System.Windows.Forms.ToolStripButton saveTransferButton;
         private System.Windows.Forms.ToolStripButton loadTransferButton;
         private System.Windows.Forms.ToolStripButton screenshotButton;

@@ -71,6 +71,19 @@ namespace CSGL12
             return x11.GetField(name, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
         }
 
+        /// <summary>
+        /// Mesa's software GLX reads the window's size again only after a buffer swap, so without
+        /// this swap the first frame after a resize would keep the old size.
+        /// </summary>
+        protected override void OnSizeChanged(EventArgs e)
+        {
+            if (IsHandleCreated && context != IntPtr.Zero)
+            {
+                GetGL().wglSwapBuffers(Handle);
+            }
+            base.OnSizeChanged(e);
+        }
+
         protected override void OnPaint(PaintEventArgs e)
         {
             GetGL();
@@ -150,6 +163,7 @@ namespace CSGL12
         public const int GL_TEXTURE_WRAP_T = 0x2803;
         public const int GL_CLAMP = 0x2900;
         public const int GL_TEXTURE_WRAP_R = 0x8072;
+        public const int GL_CLAMP_TO_EDGE = 0x812F;
         public const int GL_TEXTURE0 = 0x84C0;
         public const int GL_TEXTURE1 = 0x84C1;
         public const int GL_TEXTURE2 = 0x84C2;

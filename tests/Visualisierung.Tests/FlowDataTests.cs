@@ -48,6 +48,9 @@ namespace Visualisierung.Tests
 
             // Scalar 1 is y, six vertices a row: rows y 0 and 0.5 both round into the first class.
             Assert.Equal(new[] { 12, 6, 6, 6, 6 }, fd.getChannel(3).getHistogram(5));
+            // Channel 5 is 1 everywhere: its value maps to 0 and all 36 fall into the first class.
+            Assert.Equal(0f, fd.getChannel(5).normalizeValue(1));
+            Assert.Equal(new[] { 36, 0, 0, 0, 0 }, fd.getChannel(5).getHistogram(5));
             // The normalised centre is x 3, y 2.
             Assert.Equal(9f, fd.getChannel(4).getValueNormPos(0.5f, 0.5f), 4);
         }

@@ -1,5 +1,7 @@
 using System.Drawing;
 using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
 using Visualisierung_BSP2;
 using Xunit;
 
@@ -11,14 +13,25 @@ namespace Visualisierung.Tests
     /// </summary>
     public class MainWindowTests
     {
+        /// <summary>
+        /// Each dataset fills the view as soon as it is open, with no redraw after it, also when
+        /// it replaces another.
+        /// </summary>
         [Fact]
         public void OpeningADatasetDrawsTheMagnitudeThroughItsEditor()
         {
             using (MainWindow window = Ui.Open(Dataset.WriteRamp()))
             {
-                Bitmap shot = Ui.Shot(window.viewer);
+                Bitmap shot = Ui.OnScreen(window.viewer);
                 Ui.Near(window.magTF.getColor4HistIndex(0.2f), Ui.At(shot, 0.2f, 0.5f));
                 Ui.Near(window.magTF.getColor4HistIndex(0.7f), Ui.At(shot, 0.7f, 0.5f));
+
+                // The speed now falls from left to right.
+                window.openDataset(Dataset.Write(new float[] { 0, 1, 3, 4, 5, 6 }, new float[] { 0, 1, 2, 3, 4 }, (x, y) => new float[] { 6 - x, 0, 0, y, x, 0, 0 }));
+                Ui.Pump();
+                shot = Ui.OnScreen(window.viewer);
+                Ui.Near(window.magTF.getColor4HistIndex(0.9f), Ui.At(shot, 0.2f, 0.5f));
+                Ui.Near(window.magTF.getColor4HistIndex(0.4f), Ui.At(shot, 0.7f, 0.5f));
             }
         }
 
@@ -63,6 +76,60 @@ namespace Visualisierung.Tests
                 // The legend's colour bar is 30 px wide, 55 px from the viewer's right edge, and
                 // runs from y 25 (maximum) to 205 (minimum).
                 Ui.Near(Color.Red, shot.GetPixel(shot.Width - 40, 115), 60);
+            }
+        }
+
+        /// <summary>
+        /// The speed is the same everywhere, so the magnitude is drawn in the editor's colour at 0;
+        /// scalar 1 (y) still varies. On the uneven grid, interpolated speeds differ from the
+        /// vertices' in the last bits.
+        /// </summary>
+        [Fact]
+        public void AUniformFlowOpensAndShowsItsFields()
+        {
+            float[] axis = { 0, 1.1f, 2.3f, 3.7f, 5.2f, 6 };
+            using (MainWindow window = Ui.Open(Dataset.Write(axis, axis, (x, y) => new float[] { 1, 0, 0, y, x, 0, 0 })))
+            {
+                Bitmap shot = Ui.Shot(window.viewer);
+                Ui.Near(window.magTF.getColor4HistIndex(0), Ui.At(shot, 0.3f, 0.5f), 4);
+                Ui.Near(window.magTF.getColor4HistIndex(0), Ui.At(shot, 0.7f, 0.5f), 4);
+                window.scalar1Radio.Checked = true;
+                shot = Ui.Shot(window.viewer);
+                Assert.NotEqual(Ui.At(shot, 0.5f, 0.3f), Ui.At(shot, 0.5f, 0.7f));
+            }
+        }
+
+        /// <summary>
+        /// Zoom in twice enlarges the field about the centre, so the speed shown at 0.2 of the
+        /// width grows; zooming out twice brings it back. A drag of 100 px moves the field by a
+        /// tenth of the viewer's width, as 500 px move it by half the width; scalar 2 (x*y + x)
+        /// shows that in both directions.
+        /// </summary>
+        [Fact]
+        public void ZoomAndDragMoveTheField()
+        {
+            using (MainWindow window = Ui.Open(Dataset.WriteRamp()))
+            {
+                Color before = Ui.At(Ui.Shot(window.viewer), 0.2f, 0.5f);
+                window.zoomInButton.PerformClick();
+                window.zoomInButton.PerformClick();
+                Color zoomed = Ui.At(Ui.Shot(window.viewer), 0.2f, 0.5f);
+                Assert.True(before.R - zoomed.R > 15, before + " then " + zoomed);
+                window.zoomOutButton.PerformClick();
+                window.zoomOutButton.PerformClick();
+                Ui.Near(before, Ui.At(Ui.Shot(window.viewer), 0.2f, 0.5f), 4);
+
+                window.scalar2Radio.Checked = true;
+                Bitmap shot = Ui.Shot(window.viewer);
+                MethodInfo raise(string name) => typeof(Control).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic);
+                raise("OnMouseDown").Invoke(window.viewer, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 200, 200, 0) });
+                raise("OnMouseMove").Invoke(window.viewer, new object[] { new MouseEventArgs(MouseButtons.Left, 0, 300, 300, 0) });
+                Bitmap moved = Ui.Shot(window.viewer);
+                float down = 0.1f * window.viewer.Width / window.viewer.Height;
+                foreach (float f in new[] { 0.3f, 0.6f })
+                {
+                    Ui.Near(Ui.At(shot, f, f), Ui.At(moved, f + 0.1f, f + down), 4);
+                }
             }
         }
     

@@ -68,6 +68,14 @@ namespace Visualisierung.Tests
         {
             control.Refresh();
             Pump();
+            return OnScreen(control);
+        }
+
+        /// <summary>
+        /// The picture of the control as it stands on the screen, with no redraw first.
+        /// </summary>
+        public static Bitmap OnScreen(Control control)
+        {
             Bitmap shot = new Bitmap(control.Width, control.Height);
             using (Graphics g = Graphics.FromImage(shot))
             {
