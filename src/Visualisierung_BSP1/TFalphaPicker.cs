@@ -36,6 +36,8 @@ namespace Visualisierung_BSP1
             Pen f = new Pen(Color.Black);
             f.Width = 1;
             yG.DrawRectangle(f, p.X, p.Y, _Width - 1, _Height - 1);
+            b.Dispose();
+            f.Dispose();
         }
 
         public override bool mousHit(int yLeft, int yTop)

@@ -47,6 +47,8 @@ namespace Visualisierung_BSP1
             Pen pen  = new Pen(Color.Black);
             pen.Width = 1;
             yG.DrawPolygon(pen,points);
+            brush.Dispose();
+            pen.Dispose();
             
 
         }

@@ -66,9 +66,10 @@ namespace Visualisierung_BSP1
             // With UserPaint, AllPaintingInWmPaint and OptimizedDoubleBuffer, all drawing happens
             // in OnPaint into a back buffer, which avoids flicker while a picker is dragged.
             this.SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer, true);
-            // Started blank because no histogram exists yet; the gradient image is first built on
-            // Resize, which paint relies on.
+            // Started blank because no histogram exists yet; both images are built here, since
+            // paint relies on them and a control shown at its designer size gets no Resize.
             _HitogramImage = newEmtyHistImage();
+            _GradientImage = createGradientImage();
         }
 
         public void OnColorPickerChangeComplete()
@@ -87,6 +88,7 @@ namespace Visualisierung_BSP1
         public void OnColorPickerChange()
         {
             _ColorPickers.Sort();
+            _GradientImage.Dispose();
             _GradientImage = createGradientImage();
             this.Refresh();
 
@@ -250,13 +252,14 @@ namespace Visualisierung_BSP1
         }
         /// <summary>
         /// Replaces one alpha set. The sort inside OnAlpherPickerChange only reaches the current
-        /// set, so loading a different set leaves it in input order.
+        /// set, so the set is sorted here, which a different set needs.
         /// </summary>
         public void setAlphas(int yAlphaSet, TFalpha[] yAlphas)
         {
             _AlphaPickers[yAlphaSet].RemoveRange(0, _AlphaPickers[yAlphaSet].Count);
             foreach (TFalpha a in yAlphas)
                 _AlphaPickers[yAlphaSet].Add(new TFalphaPicker(this, yAlphaSet, a.HistPos, a.Alpha));
+            _AlphaPickers[yAlphaSet].Sort();
             OnAlpherPickerChange();
             OnAlpherPickerChangeComplete();
         }
@@ -291,6 +294,7 @@ namespace Visualisierung_BSP1
                 yAlpha = 1;
             TFalphaPicker ap = new TFalphaPicker(this, yAlphaSet, yHistogramPosition, yAlpha);
             _AlphaPickers[yAlphaSet].Add(ap);
+            _AlphaPickers[yAlphaSet].Sort();
             OnAlpherPickerChange();
             OnAlpherPickerChangeComplete();
         }
@@ -332,10 +336,22 @@ namespace Visualisierung_BSP1
 
         /// <summary>
         /// Both cached images depend on the control size, so they are rebuilt; the histogram falls
-        /// back to a blank image when no data is set.
+        /// back to a blank image when no data is set. A control too small for the images keeps
+        /// the old ones.
         /// </summary>
         private void TransferFunction_Resize(object sender, EventArgs e)
         {
+            if (histWidth() < 1 || histHeight() < 1)
+            {
+                return;
+            }
+            // Null only when InitializeComponent resizes the control, before the constructor
+            // builds the first images.
+            if (_HitogramImage != null)
+            {
+                _HitogramImage.Dispose();
+                _GradientImage.Dispose();
+            }
             if (_HistogramData != null)
             {
                 _HitogramImage = createHistogramImage();
@@ -485,6 +501,7 @@ namespace Visualisierung_BSP1
             yG.DrawRectangle(p, _LeftMargined + oBorderOffset, _TopMargined + oBorderOffset, histWidth() + _Border, histHeight() + _Border);
             yG.DrawRectangle(p, _LeftMargined + oBorderOffset, gradientPos().Y - iBorderOffset, histWidth() + _Border, _GradientImageHeight + _Border + _ColorPickerHeight + _Border);
             yG.DrawLine(p, _LeftMargined + oBorderOffset, gradientPos().Y + _GradientImageHeight + oBorderOffset, _LeftMargined + gradientWidth() + _Border, gradientPos().Y + _GradientImageHeight + oBorderOffset);
+            p.Dispose();
         }
 
         private void paintHistogram(Graphics yG)
@@ -507,6 +524,7 @@ namespace Visualisierung_BSP1
                 }
                 apCurrent = new Point(histIndex2screen(1), alpha2screen(1));
                 yG.DrawLine(p, apLast, apCurrent);
+                p.Dispose();
             }
         }
 
@@ -526,6 +544,8 @@ namespace Visualisierung_BSP1
             Graphics g = Graphics.FromImage(histImage);
             SolidBrush b = new SolidBrush(Color.White);
             g.FillRectangle(b, 0, 0, histWidth(), histHeight());
+            b.Dispose();
+            g.Dispose();
             return histImage;
         }
         /// <summary>
@@ -591,6 +611,9 @@ namespace Visualisierung_BSP1
                 g.DrawLine(penLog, i + yOffset, xOffset + histHeight() - 1, i + yOffset, xOffset + histHeight() - 1 - (int)((histDataLog[i]) * factLog));
                 g.DrawLine(pen, i + yOffset, xOffset + histHeight() - 1, i + yOffset, xOffset + histHeight() - 1 - (int)((histData[i]) * fact));
             }
+            pen.Dispose();
+            penLog.Dispose();
+            g.Dispose();
             return histImage;
         }
 
@@ -615,6 +638,8 @@ namespace Visualisierung_BSP1
                 pen.Color = getColor4HistIndex(imgDisplay2normalzedHistIndex(i));
                 g.DrawLine(pen, i + xOffset, 0, i + xOffset, H - 1);
             }
+            pen.Dispose();
+            g.Dispose();
             return bm;
         }
         #endregion
@@ -628,6 +653,7 @@ namespace Visualisierung_BSP1
         {
             _MaxHistVal = yHistogram.Length - 1;
             _HistogramData = yHistogram;
+            _HitogramImage.Dispose();
             _HitogramImage = createHistogramImage();
             this.Refresh();
         }

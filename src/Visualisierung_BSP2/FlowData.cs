@@ -70,9 +70,9 @@ namespace Visualisierung_BSP2
 
 			gridFile = new BinaryReader(File.OpenRead(filenameGrid));
 			header = new string(gridFile.ReadChars(40));
-			// On this early return the grid reader is not closed.
 			if (false == this.Geometry.readFromFile(header, gridFile))
 			{
+				gridFile.Close();
 				return false;
 			}
 			gridFile.Close();

@@ -724,21 +724,29 @@ namespace Visualisierung_BSP2
             gl.glTexImage2D(GL.GL_TEXTURE_2D, 0, GL.GL_LUMINANCE, fd.Geometry.DimY, fd.Geometry.DimX, 0, GL.GL_LUMINANCE, GL.GL_FLOAT, magData);
             gl.glTexParameteri(GL.GL_TEXTURE_2D, GL.GL_TEXTURE_MAG_FILTER,GL.GL_LINEAR);
             gl.glTexParameteri(GL.GL_TEXTURE_2D, GL.GL_TEXTURE_MIN_FILTER,GL.GL_LINEAR);
+            gl.glTexParameteri(GL.GL_TEXTURE_2D, GL.GL_TEXTURE_WRAP_S, GL.GL_CLAMP_TO_EDGE);
+            gl.glTexParameteri(GL.GL_TEXTURE_2D, GL.GL_TEXTURE_WRAP_T, GL.GL_CLAMP_TO_EDGE);
 
             gl.glBindTexture(GL.GL_TEXTURE_2D, channel1Texture);
             gl.glTexImage2D(GL.GL_TEXTURE_2D, 0, GL.GL_LUMINANCE, fd.Geometry.DimY, fd.Geometry.DimX, 0, GL.GL_LUMINANCE, GL.GL_FLOAT, channel1Data);
             gl.glTexParameteri(GL.GL_TEXTURE_2D, GL.GL_TEXTURE_MAG_FILTER, GL.GL_LINEAR);
             gl.glTexParameteri(GL.GL_TEXTURE_2D, GL.GL_TEXTURE_MIN_FILTER,GL.GL_LINEAR);
+            gl.glTexParameteri(GL.GL_TEXTURE_2D, GL.GL_TEXTURE_WRAP_S, GL.GL_CLAMP_TO_EDGE);
+            gl.glTexParameteri(GL.GL_TEXTURE_2D, GL.GL_TEXTURE_WRAP_T, GL.GL_CLAMP_TO_EDGE);
 
             gl.glBindTexture(GL.GL_TEXTURE_2D, channel2Texture);
             gl.glTexImage2D(GL.GL_TEXTURE_2D, 0, GL.GL_LUMINANCE, fd.Geometry.DimY, fd.Geometry.DimX, 0, GL.GL_LUMINANCE, GL.GL_FLOAT, channel2Data);
             gl.glTexParameteri(GL.GL_TEXTURE_2D, GL.GL_TEXTURE_MAG_FILTER, GL.GL_LINEAR);
             gl.glTexParameteri(GL.GL_TEXTURE_2D, GL.GL_TEXTURE_MIN_FILTER,GL.GL_LINEAR);
+            gl.glTexParameteri(GL.GL_TEXTURE_2D, GL.GL_TEXTURE_WRAP_S, GL.GL_CLAMP_TO_EDGE);
+            gl.glTexParameteri(GL.GL_TEXTURE_2D, GL.GL_TEXTURE_WRAP_T, GL.GL_CLAMP_TO_EDGE);
 
             gl.glBindTexture(GL.GL_TEXTURE_2D, directionTexture);
             gl.glTexImage2D(GL.GL_TEXTURE_2D, 0, GL.GL_RGB, fd.Geometry.DimY, fd.Geometry.DimX, 0, GL.GL_RGB, GL.GL_FLOAT, directionData);
             gl.glTexParameteri(GL.GL_TEXTURE_2D, GL.GL_TEXTURE_MAG_FILTER, GL.GL_LINEAR);
             gl.glTexParameteri(GL.GL_TEXTURE_2D, GL.GL_TEXTURE_MIN_FILTER, GL.GL_LINEAR);
+            gl.glTexParameteri(GL.GL_TEXTURE_2D, GL.GL_TEXTURE_WRAP_S, GL.GL_CLAMP_TO_EDGE);
+            gl.glTexParameteri(GL.GL_TEXTURE_2D, GL.GL_TEXTURE_WRAP_T, GL.GL_CLAMP_TO_EDGE);
 
 
             Console.WriteLine("READY WITH LOADING");
@@ -986,8 +994,8 @@ namespace Visualisierung_BSP2
                                 seedPoints[seedPoints.Count - 1].Add(nextPoint);
                                 curPoint = nextPoint;
 
-                                if (nextPoint[0] <= fd.Geometry.MinX && nextPoint[0] >= fd.Geometry.MaxX &&
-                                    nextPoint[1] <= fd.Geometry.MinY && nextPoint[1] >= fd.Geometry.MaxY)
+                                if (nextPoint[0] < fd.Geometry.MinX || nextPoint[0] > fd.Geometry.MaxX ||
+                                    nextPoint[1] < fd.Geometry.MinY || nextPoint[1] > fd.Geometry.MaxY)
                                 {
                                     curEnded = true;
                                 }
@@ -1020,8 +1028,8 @@ namespace Visualisierung_BSP2
                                 seedPoints[seedPoints.Count - 1].Add(nextPoint);
                                 revPoint = nextPoint;
                                 
-                                if (nextPoint[0] <= fd.Geometry.MinX && nextPoint[0] >= fd.Geometry.MaxX &&
-                                    nextPoint[1] <= fd.Geometry.MinY && nextPoint[1] >= fd.Geometry.MaxY)
+                                if (nextPoint[0] < fd.Geometry.MinX || nextPoint[0] > fd.Geometry.MaxX ||
+                                    nextPoint[1] < fd.Geometry.MinY || nextPoint[1] > fd.Geometry.MaxY)
                                 {
                                     revEnded = true;
                                 }
@@ -1170,11 +1178,12 @@ namespace Visualisierung_BSP2
             // 85x200 pixels, the same size as the legend quad, so the text is drawn unscaled.
             Bitmap texture = new Bitmap(85, 200);
             Graphics g = Graphics.FromImage(texture);
+            Font font = new Font("Microsoft Sans Serif", 8);
             g.Clear(Color.FromArgb(0, 0, 0, 0));
             // The maximum is printed at the top and the minimum at the bottom, matching the colour
             // bar whose top row shows the highest value.
-            g.DrawString(Math.Round(fd.getChannel(_channel).Max, 3).ToString(), new Font("Microsoft Sans Serif", 8), Brushes.White, 5, 10);
-            g.DrawString(Math.Round(fd.getChannel(_channel).Min, 3).ToString(), new Font("Microsoft Sans Serif", 8), Brushes.White, 5, 177);
+            g.DrawString(Math.Round(fd.getChannel(_channel).Max, 3).ToString(), font, Brushes.White, 5, 10);
+            g.DrawString(Math.Round(fd.getChannel(_channel).Min, 3).ToString(), font, Brushes.White, 5, 177);
 
             //TransferFunction
             int xBegin = 45;
@@ -1197,6 +1206,7 @@ namespace Visualisierung_BSP2
                     p.Color = yTF.getColor4HistIndex(1.0f - (i * interpol));
                     g.DrawLine(p, xBegin, yBegin + i, xBegin + xSize, yBegin + i);
                 }
+                p.Dispose();
 
             }
 
@@ -1210,6 +1220,9 @@ namespace Visualisierung_BSP2
                 pixleData[i * 4 + 2] = (float)c.B / 255.0f;
                 pixleData[i * 4 + 3] = (float)c.A / 255.0f;
             }
+            font.Dispose();
+            g.Dispose();
+            texture.Dispose();
 
             GL gl = GetGL();
 

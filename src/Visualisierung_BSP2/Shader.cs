@@ -28,6 +28,7 @@ namespace Visualisierung_BSP2
             this.vs = gl.glCreateShaderObjectARB(GL.GL_VERTEX_SHADER);
             String[] shaderContentVertex = new String[1];
             shaderContentVertex[0] = reader_vs.ReadToEnd();
+            reader_vs.Close();
             gl.glShaderSourceARB(vs, 1, shaderContentVertex, null);
             gl.glCompileShaderARB(vs);
             gl.glAttachObjectARB(this.Program, vs);
@@ -37,6 +38,7 @@ namespace Visualisierung_BSP2
             this.fs = gl.glCreateShaderObjectARB(GL.GL_FRAGMENT_SHADER);
             String[] shaderContentFragment = new String[1];
             shaderContentFragment[0] = reader_fs.ReadToEnd();
+            reader_fs.Close();
             gl.glShaderSourceARB(fs, 1, shaderContentFragment, null);
             gl.glCompileShader(fs);
             gl.glAttachObjectARB(this.Program, fs);

@@ -1,4 +1,6 @@
+using System.Drawing;
 using System.Linq;
+using System.Windows.Forms;
 using Visualisierung_BSP1;
 using Visualisierung_BSP2;
 using Xunit;
@@ -30,6 +32,26 @@ namespace Visualisierung.Tests
             Assert.Equal(0.2f, tf.getTranferTex(0)[23], 4);
             Assert.Equal(0.9f, tf.getTranferTex(1)[23], 4);
             Assert.Equal(44, tf.getTranferTex(1).Length);
+
+            // Loaded out of order into the set that is not shown: 0.5 lies halfway between them.
+            tf.setAlphas(0, new[] { new TFalpha(0.8f, 1), new TFalpha(0.2f, 0) });
+            Assert.Equal(0.5f, tf.getTranferTex(0)[23], 4);
+        }
+
+        [Fact]
+        public void AnEditorSmallerThanItsMarginsGrowsBackWithItsImages()
+        {
+            TransferFunction tf = new TransferFunction();
+            tf.setHistogram(new[] { 1, 4, 9, 4, 1 });
+            tf.Size = new Size(50, 50);
+            tf.Size = new Size(300, 200);
+            using (Form form = new Form())
+            {
+                form.Controls.Add(tf);
+                form.Show();
+                // The gradient's right end, 11 px in from the right edge and 35 px up, is black.
+                Ui.Near(Color.Black, Ui.Shot(tf).GetPixel(tf.Width - 13, tf.Height - 35), 8);
+            }
         }
     }
 }

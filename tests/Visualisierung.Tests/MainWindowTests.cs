@@ -25,6 +25,9 @@ namespace Visualisierung.Tests
                 Bitmap shot = Ui.OnScreen(window.viewer);
                 Ui.Near(window.magTF.getColor4HistIndex(0.2f), Ui.At(shot, 0.2f, 0.5f));
                 Ui.Near(window.magTF.getColor4HistIndex(0.7f), Ui.At(shot, 0.7f, 0.5f));
+                // From the last column's centre, at 11/12 of the width, to the right edge the
+                // field keeps that column's value.
+                Ui.Near(Ui.At(shot, 11 / 12f + 0.01f, 0.5f), Ui.At(shot, 0.995f, 0.5f), 6);
 
                 // The speed now falls from left to right.
                 window.openDataset(Dataset.Write(new float[] { 0, 1, 3, 4, 5, 6 }, new float[] { 0, 1, 2, 3, 4 }, (x, y) => new float[] { 6 - x, 0, 0, y, x, 0, 0 }));
@@ -59,6 +62,10 @@ namespace Visualisierung.Tests
                 Assert.False(window.magTF.Visible);
                 Ui.Near(Ui.At(shot, 0.2f, 0.7f), Ui.At(shot, 0.7f, 0.7f), 4);
                 Assert.NotEqual(Ui.At(shot, 0.2f, 0.4f), Ui.At(shot, 0.2f, 0.7f));
+                // The field is as high as the viewer is wide; its last row keeps the value of the
+                // last row's centre, a twelfth of its height above its lower edge.
+                int bottom = (shot.Height + shot.Width) / 2 - 3;
+                Ui.Near(shot.GetPixel(shot.Width / 2, bottom - shot.Width / 12 + 6), shot.GetPixel(shot.Width / 2, bottom), 6);
 
                 window.noneRadio.Checked = true;
                 Ui.Near(Color.Black, Ui.At(Ui.Shot(window.viewer), 0.5f, 0.5f), 0);
