@@ -874,7 +874,7 @@ namespace Visualisierung_BSP2
 
         /// <summary>
         /// True means the point is blocked: outside the grid, or within _dtest of a stored point in
-        /// its own cell or the eight around it, measured with Length2 of the offset. Checking only
+        /// its own cell or the eight around it, measured with Length2D of the offset. Checking only
         /// neighbours is enough only while the threshold does not exceed one cell (Dsep).
         /// </summary>
         private bool TestGrid(List<Vec3>[,] _grid, Vec3 _point, float _dsep, float _dtest, bool _testseed)
@@ -907,7 +907,7 @@ namespace Visualisierung_BSP2
                                 if (point[2] != 0 || _testseed)
                                 {
                                     Vec3 d = point - _point;
-                                    if (d.Length2() < _dtest)
+                                    if (d.Length2D() < _dtest)
                                     {
                                         return true;
                                     }

@@ -161,7 +161,7 @@ namespace Visualisierung_BSP2
         /// <summary>
         /// Only x and y are used, so z is ignored: (3,4,12) gives 5.
         /// </summary>
-        public float Length2()
+        public float Length2D()
         {
             return (float)Math.Sqrt(v[0] * v[0] + v[1] * v[1]);
         }

@@ -67,7 +67,7 @@ namespace Visualisierung.Tests
             // Every second point is a traced one; a unit of the 4 x 4 domain is 0.5 normalised.
             for (int i = 1; i < points.Length; i += 2)
                 for (int j = 1; j < i; j += 2)
-                    Assert.True((points[i] - points[j]).Length2() >= 0.3f * 0.5f - 1e-4f, "points " + j + " and " + i + " are too close");
+                    Assert.True((points[i] - points[j]).Length2D() >= 0.3f * 0.5f - 1e-4f, "points " + j + " and " + i + " are too close");
         }
     }
 }
