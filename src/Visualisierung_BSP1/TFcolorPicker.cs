@@ -29,17 +29,17 @@ namespace Visualisierung_BSP1
         {
             // drawingPoint is the top-left of the marker box, shifted left by half the width so
             // HistPos falls on its middle column.
-            Point center = drawingPoint();
+            Point topLeft = drawingPoint();
             int offsetBot = _Width/2;
 
             Point[] points = new Point[5];
             // Tip at the top middle, then down the left side, across the bottom and up the right.
             // The -1 keeps the outline inside the same 7x13 box that mousHit tests.
-            points[0] = new Point(center.X+_Width/2,     center.Y);            //#0
-            points[1] = new Point(center.X,              center.Y+offsetBot);  //#1
-            points[2] = new Point(center.X,              center.Y+_Height-1);  //#2
-            points[3] = new Point(center.X+_Width-1,     center.Y+_Height-1);  //#3
-            points[4] = new Point(center.X+_Width-1,     center.Y+offsetBot);  //#4
+            points[0] = new Point(topLeft.X+_Width/2,     topLeft.Y);            //#0
+            points[1] = new Point(topLeft.X,              topLeft.Y+offsetBot);  //#1
+            points[2] = new Point(topLeft.X,              topLeft.Y+_Height-1);  //#2
+            points[3] = new Point(topLeft.X+_Width-1,     topLeft.Y+_Height-1);  //#3
+            points[4] = new Point(topLeft.X+_Width-1,     topLeft.Y+offsetBot);  //#4
 
             SolidBrush brush = new SolidBrush(Color);
             yG.FillPolygon(brush,points);
@@ -56,13 +56,13 @@ namespace Visualisierung_BSP1
 
         public override bool mousHit(int yLeft, int yTop)
         {
-            Point center = drawingPoint();
+            Point topLeft = drawingPoint();
  
             // The hit area is the whole bounding box, including the corners beside the tip.
-            if (yLeft >= center.X                   && 
-                yLeft < center.X+_Width             &&
-                yTop >= center.Y                    && 
-                yTop < center.Y+_Height)
+            if (yLeft >= topLeft.X                   && 
+                yLeft < topLeft.X+_Width             &&
+                yTop >= topLeft.Y                    && 
+                yTop < topLeft.Y+_Height)
             {
                 return true;
             }
@@ -79,16 +79,15 @@ namespace Visualisierung_BSP1
 
         public override void mouseDrag(MouseEventArgs e)
         {
-            Point gradientPos    = TFcontrol.gradientPos();
-            // This is the bottom-right corner of the gradient together with the picker row under
-            // it.
-            Point gradBottomLeft = new Point(gradientPos.X+TFcontrol.gradientWidth()-1, 
-                                             gradientPos.Y+TFcontrol.GradientImageHeight+TFcontrol.Border+TFcontrol.ColorPickerHeight-1);
+            Point gradientPos     = TFcontrol.gradientPos();
+            // The bottom-right corner of the gradient together with the picker row under it.
+            Point gradBottomRight = new Point(gradientPos.X+TFcontrol.gradientWidth()-1, 
+                                              gradientPos.Y+TFcontrol.GradientImageHeight+TFcontrol.Border+TFcontrol.ColorPickerHeight-1);
             
             // Dragging more than PixelsOut4Remove pixels beyond that area removes the marker, and
             // this method raises no change event.
-            if (e.X < gradientPos.X-PixelsOut4Remove || e.X > gradBottomLeft.X+PixelsOut4Remove || 
-                e.Y < gradientPos.Y-PixelsOut4Remove || e.Y > gradBottomLeft.Y+PixelsOut4Remove)
+            if (e.X < gradientPos.X-PixelsOut4Remove || e.X > gradBottomRight.X+PixelsOut4Remove || 
+                e.Y < gradientPos.Y-PixelsOut4Remove || e.Y > gradBottomRight.Y+PixelsOut4Remove)
             {
                 TFcontrol.removeColorPicker(this);
                 return;
