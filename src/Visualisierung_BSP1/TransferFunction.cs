@@ -608,8 +608,8 @@ namespace Visualisierung_BSP1
             int xOffset = 0;
             for (int i = 0; i < histData.Length; i++)
             {
-                g.DrawLine(penLog, i + yOffset, xOffset + histHeight() - 1, i + yOffset, xOffset + histHeight() - 1 - (int)((histDataLog[i]) * factLog));
-                g.DrawLine(pen, i + yOffset, xOffset + histHeight() - 1, i + yOffset, xOffset + histHeight() - 1 - (int)((histData[i]) * fact));
+                g.DrawLine(penLog, i + xOffset, yOffset + histHeight() - 1, i + xOffset, yOffset + histHeight() - 1 - (int)((histDataLog[i]) * factLog));
+                g.DrawLine(pen, i + xOffset, yOffset + histHeight() - 1, i + xOffset, yOffset + histHeight() - 1 - (int)((histData[i]) * fact));
             }
             pen.Dispose();
             penLog.Dispose();
