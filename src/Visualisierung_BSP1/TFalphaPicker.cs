@@ -102,11 +102,11 @@ namespace Visualisierung_BSP1
 
         private int centerOffsetX()
         {
-            return 4;
+            return _Width / 2;
         }
         private int centerOffsetY()
         {
-            return 4;
+            return _Height / 2;
         }
 
     }
