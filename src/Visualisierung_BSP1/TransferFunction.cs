@@ -565,7 +565,7 @@ namespace Visualisierung_BSP1
 
                 // Bin i maps to column round(i/(n-1) * (w-1)); a one-bin histogram divides 0 by 0,
                 // which gives NaN.
-                float prozent = (float)i / (float)(_HistogramData.Length - 1);
+                float prozent = (float)i / (_HistogramData.Length - 1);
                 newIndex = (int)Math.Round(prozent * (histWidth() - 1));
                 histData[newIndex] += _HistogramData[i];
             }

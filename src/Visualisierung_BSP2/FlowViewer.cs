@@ -296,7 +296,7 @@ namespace Visualisierung_BSP2
                     if (ShowLines)
                     {
                         gl.glUseProgramObjectARB(lineShader.Program);
-                        gl.glUniform3f(gl.glGetUniformLocation(lineShader.Program, "color"), (float)LineColor.R / 255.0f, (float)LineColor.G / 255.0f, (float)LineColor.B / 255.0f);
+                        gl.glUniform3f(gl.glGetUniformLocation(lineShader.Program, "color"), LineColor.R / 255.0f, LineColor.G / 255.0f, LineColor.B / 255.0f);
 
                         gl.glBegin(GL.GL_LINES);
                         // linePoints holds pairs of segment ends, so the count is always even and
@@ -354,8 +354,8 @@ namespace Visualisierung_BSP2
 
                         // Scales the point size in the arrow vertex shader, which is why
                         // VERTEX_PROGRAM_POINT_SIZE is enabled.
-                        gl.glUniform1f(gl.glGetUniformLocation(arrowShader.Program, "sizeFactor"), (float)ArrowSize);
-                        gl.glUniform3f(gl.glGetUniformLocation(arrowShader.Program, "color"), (float)ArrowColor.R / 255.0f, (float)ArrowColor.G / 255.0f, (float)ArrowColor.B / 255.0f);
+                        gl.glUniform1f(gl.glGetUniformLocation(arrowShader.Program, "sizeFactor"), ArrowSize);
+                        gl.glUniform3f(gl.glGetUniformLocation(arrowShader.Program, "color"), ArrowColor.R / 255.0f, ArrowColor.G / 255.0f, ArrowColor.B / 255.0f);
                         gl.glBegin(GL.GL_POINTS);
 
                             // Step 2/ArrowResolution: 10 gives spacing 0.2 and about 11 arrows per
@@ -503,10 +503,10 @@ namespace Visualisierung_BSP2
             for (int i = 0; i < img.Width * img.Height; i++)
             {
                 Color c = img.GetPixel(i % img.Width, i / img.Width);
-                pixleData[i * 4] = (float)c.R / 255.0f;
-                pixleData[i * 4 + 1] = (float)c.G / 255.0f;
-                pixleData[i * 4 + 2] = (float)c.B / 255.0f;
-                pixleData[i * 4 + 3] = (float)c.A / 255.0f;
+                pixleData[i * 4] = c.R / 255.0f;
+                pixleData[i * 4 + 1] = c.G / 255.0f;
+                pixleData[i * 4 + 2] = c.B / 255.0f;
+                pixleData[i * 4 + 3] = c.A / 255.0f;
             }
 
             int[] tempIds = new int[1];
@@ -527,7 +527,7 @@ namespace Visualisierung_BSP2
             float[] dummyTexel = new float[256 * 3];
             for (int i = 0; i < 256; i++)
             {
-                dummyTexel[i * 3] = (float)i / 256.0f;
+                dummyTexel[i * 3] = i / 256.0f;
                 dummyTexel[i * 3 + 1] = 0;
                 dummyTexel[i * 3 + 2] = 0;
             }
@@ -1215,10 +1215,10 @@ namespace Visualisierung_BSP2
             for (int i = 0; i < 85 * 200; i++)
             {
                 Color c = texture.GetPixel(i % 85, i / 85);
-                pixleData[i * 4] = (float)c.R / 255.0f;
-                pixleData[i * 4 + 1] = (float)c.G / 255.0f;
-                pixleData[i * 4 + 2] = (float)c.B / 255.0f;
-                pixleData[i * 4 + 3] = (float)c.A / 255.0f;
+                pixleData[i * 4] = c.R / 255.0f;
+                pixleData[i * 4 + 1] = c.G / 255.0f;
+                pixleData[i * 4 + 2] = c.B / 255.0f;
+                pixleData[i * 4 + 3] = c.A / 255.0f;
             }
             font.Dispose();
             g.Dispose();
