@@ -44,9 +44,9 @@ namespace Visualisierung_BSP2
 
 		/// <summary>
 		/// Derives "&lt;base&gt;.gri" and "&lt;base&gt;.00000.dat" from any extension (the data
-		/// file's ".00000.dat" included), reads the
-		/// geometry, then splits the interleaved float data into channels. Returns false only when
-		/// the geometry read fails; I/O and parse errors throw.
+		/// file's ".00000.dat" included), reads the geometry, then splits the interleaved float
+		/// data into channels. Returns false only when the geometry read fails; I/O and parse
+		/// errors throw.
 		/// </summary>
 		public bool loadDataset(string filename)
 		{

@@ -1,6 +1,6 @@
 #version 120
 
-// Passes the data quad on with its texture coordinate.
+// Passes the legend quad on with its texture coordinate.
 void main()
 {
     gl_TexCoord[0] = gl_MultiTexCoord0;
