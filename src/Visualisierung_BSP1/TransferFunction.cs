@@ -95,12 +95,13 @@ namespace Visualisierung_BSP1
             invokeOnChange();
         }
         /// <summary>
-        /// Only the current set is re-sorted, so changes to another set must come with a Sort on
-        /// that set.
+        /// Every set is re-sorted, since setAlphas and addAlpha may change a set that is not the
+        /// current one.
         /// </summary>
         public void OnAlpherPickerChange()
         {
-            _AlphaPickers[_CurrentAlphaPickerSet].Sort();
+            foreach (System.Collections.Generic.List<TFalphaPicker> alphaSet in _AlphaPickers)
+                alphaSet.Sort();
             this.Refresh();
 
             invokeOnChange();
@@ -251,15 +252,13 @@ namespace Visualisierung_BSP1
             OnColorPickerChangeComplete();
         }
         /// <summary>
-        /// Replaces one alpha set. The sort inside OnAlpherPickerChange only reaches the current
-        /// set, so the set is sorted here, which a different set needs.
+        /// Replaces one alpha set; the change handler sorts it, so input order does not matter.
         /// </summary>
         public void setAlphas(int yAlphaSet, TFalpha[] yAlphas)
         {
             _AlphaPickers[yAlphaSet].RemoveRange(0, _AlphaPickers[yAlphaSet].Count);
             foreach (TFalpha a in yAlphas)
                 _AlphaPickers[yAlphaSet].Add(new TFalphaPicker(this, yAlphaSet, a.HistPos, a.Alpha));
-            _AlphaPickers[yAlphaSet].Sort();
             OnAlpherPickerChange();
             OnAlpherPickerChangeComplete();
         }
@@ -294,7 +293,6 @@ namespace Visualisierung_BSP1
                 yAlpha = 1;
             TFalphaPicker ap = new TFalphaPicker(this, yAlphaSet, yHistogramPosition, yAlpha);
             _AlphaPickers[yAlphaSet].Add(ap);
-            _AlphaPickers[yAlphaSet].Sort();
             OnAlpherPickerChange();
             OnAlpherPickerChangeComplete();
         }
